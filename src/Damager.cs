@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class Damager : MonoBehaviour
+{
+    public float damageToDo = 1f;
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+
+    void OnCollisionEnter(Collision Target)
+    {
+        ContactPoint[] points = Target.contacts;
+        // Each contact point is handled on its own, so a collider touching at several points gets
+        // applyDamage once per point.
+        for (int i = 0; i < points.Length; i ++)
+        {
+            Damageable damageable = points[i].otherCollider.GetComponent<Damageable>();
+            if (damageable != null)
+            {
+                damageable.applyDamage(this);
+            }
+        }
+    }
+
+	void OnTriggerEnter(Collider target)
+	{
+        // This includes the entered object itself and all its children, and each Damageable takes
+        // the full damage.
+        Damageable[] subDamageables = target.gameObject.GetComponentsInChildren<Damageable>();
+        for (int i = 0; i < subDamageables.Length; i++)
+        {
+            if (subDamageables[i] != null)
+            {
+                subDamageables[i].applyDamage(this);
+            }
+        }
+	}
+}
