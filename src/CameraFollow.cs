@@ -15,9 +15,9 @@ public class CameraFollow : MonoBehaviour {
 			Vector3 target = targetTransform.position;
 			target.x+=xTilt;
 			target.y+=yTilt;
-			// The camera is never lower than yTilt, so it stops dropping when the target falls
-			// below zero height.
-			target.y=Mathf.Max(target.y, yTilt);
+			// The camera is never lower than yMin, so it stops dropping when the target falls
+			// far below.
+			target.y=Mathf.Max(target.y, yMin);
 			target.z+=zDistance;
 		
 			// Moves a fixed fraction of the remaining gap each frame, so the follow speed depends

@@ -53,7 +53,7 @@ public class HUD : MonoBehaviour
 		currentLife = player.GetComponent<EntityStats> ().health;	
 		//Updates the position of the player and calculates the amount of distance traveled
 		currentPos = player.transform.position;
-		dist = Vector3.Distance(startPos, currentPos);
+		dist = timeMod == 0 ? finalDist : Vector3.Distance(startPos, currentPos);
 		
 		//Eqation for calculating the final score
 		score = Mathf.Sqrt((dist*time)*Mathf.ClosestPowerOfTwo(kills+1));
@@ -69,7 +69,7 @@ public class HUD : MonoBehaviour
 	//Method for ending the game
 	public void stopTime()
 	{
-		// Stops the clock; distance keeps updating, so later movement can still change the score.
+		// Stops the clock and keeps the distance, so later movement no longer changes the score.
 		timeMod = 0;
 		finalDist = dist;
 	}

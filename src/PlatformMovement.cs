@@ -32,6 +32,7 @@ public class PlatformMovement : MonoBehaviour {
 		player = GameObject.FindWithTag("Player");
 		aiming = gameObject.GetComponent<CreatureAim>();
 		anim = gameObject.GetComponentInChildren<Animation>();
+		rot = transform.rotation;
 	}
 	
 	// Update is called once per frame
