@@ -23,7 +23,7 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object
 		{
-			return Host.All().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+			return Host.Components<T>().FirstOrDefault();
 		}
 
 		// Copies the object, its components (fields copied) and children into the scene.
@@ -220,7 +220,7 @@ namespace UnityEngine
 		// The active objects of the scene.
 		internal static IEnumerable<GameObject> All() { return scene.ToArray().SelectMany(g => g.Tree(true)); }
 
-		static MonoBehaviour[] Behaviours() { return All().SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray(); }
+		internal static IEnumerable<T> Components<T>() { return All().SelectMany(g => g.components).OfType<T>(); }
 
 		// Runs one frame: Start once before a behaviour's first message, then FixedUpdate, the
 		// rigidbodies' motion, Update and OnGUI; behaviours made during the frame get their Start at its
@@ -228,16 +228,16 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.timeSinceLevelLoad += Time.deltaTime;
-			MonoBehaviour[] behaviours = Behaviours();
+			MonoBehaviour[] behaviours = Components<MonoBehaviour>().ToArray();
 			foreach (string message in new[] { "FixedUpdate", "Update", "OnGUI", "Start" })
 			{
 				if (message == "Update")
-					foreach (Rigidbody body in All().SelectMany(g => g.components).OfType<Rigidbody>())
+					foreach (Rigidbody body in Components<Rigidbody>())
 						body.transform.position += body.velocity * Time.deltaTime;
 				if (message == "OnGUI")
 					GUI.Begin();
 				if (message == "Start")
-					behaviours = Behaviours();
+					behaviours = Components<MonoBehaviour>().ToArray();
 				foreach (MonoBehaviour b in behaviours)
 				{
 					if (!b.enabled || b.destroyed)

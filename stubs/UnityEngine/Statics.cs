@@ -75,7 +75,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = new RaycastHit { distance = distance };
-			foreach (BoxCollider box in Host.All().SelectMany(g => g.components).OfType<BoxCollider>())
+			foreach (BoxCollider box in Host.Components<BoxCollider>())
 			{
 				float enter = 0, exit = hitInfo.distance;
 				for (int i = 0; i < 3; i++)
