@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class Damager : MonoBehaviour
 {
@@ -15,13 +16,14 @@ public class Damager : MonoBehaviour
     void OnCollisionEnter(Collision Target)
     {
         ContactPoint[] points = Target.contacts;
-        // Each contact point is handled on its own, so a collider touching at several points gets
-        // applyDamage once per point.
+        // Each Damageable among the contacts takes the damage once, however many points it touches at.
+        List<Damageable> damaged = new List<Damageable>();
         for (int i = 0; i < points.Length; i ++)
         {
             Damageable damageable = points[i].otherCollider.GetComponent<Damageable>();
-            if (damageable != null)
+            if (damageable != null && !damaged.Contains(damageable))
             {
+                damaged.Add(damageable);
                 damageable.applyDamage(this);
             }
         }

@@ -48,7 +48,7 @@ public class Fade : MonoBehaviour {
 				break;
 			case VisibleTypes.Lower :
 				//Apply lower fade if object below player
-				if(Mathf.Abs(controller.transform.position.y - controller.fadeDistanceThreshold) > transform.position.y ) {
+				if(controller.transform.position.y - controller.fadeDistanceThreshold > transform.position.y ) {
 					ApplyFade(controller.positiveFadeSpeed);
 				}
 				break;

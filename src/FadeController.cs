@@ -33,9 +33,8 @@ public class FadeController : MonoBehaviour {
 			visibleTypes = VisibleTypes.None;	//Set the fade type to default, wont fade by default. Default is no fade unless specified.
 			//If the player is on the ground, then ground is true
 			if(character.onGround) {
-				if(characterRigidBody.velocity.sqrMagnitude > 0) {
-					// Any movement at all counts here, because the check is for a squared speed
-					// above zero.
+				if(characterRigidBody.velocity.sqrMagnitude > verticalSpeedThreshold * verticalSpeedThreshold) {
+					// Only a speed above the threshold counts here, so a stutter does not fade.
 					visibleTypes = VisibleTypes.Ground;	//Extra threshold checks to make sure the player is actually moving and not a stutter affecting the fade
 					lastFade = Time.timeSinceLevelLoad;
 				}

@@ -36,7 +36,9 @@ public class FirstPersonController : MonoBehaviour
 		verticalRotation = Mathf.Clamp (verticalRotation, -upDownRange, upDownRange);
 		Camera.main.transform.localRotation = Quaternion.Euler (verticalRotation, 0, 0);
 
-		// Gravity keeps adding up even on the ground; a jump simply overwrites the value.
+		// Gravity adds up while falling; on the ground the fall starts again from rest.
+		if (cc.isGrounded && verticalVelocity < 0)
+			verticalVelocity = 0;
 		verticalVelocity += Physics.gravity.y * Time.deltaTime;
 
 		// Jump control

@@ -22,6 +22,9 @@ public class Laser : MonoBehaviour {
 		gameObject.GetComponent<LineRenderer>().enabled = true;
 		// The fade drops per frame; at 0.4 the object is destroyed on the third Update.
 		currentFade -= fadeSpeed;
+		Color color = renderer.material.color;
+		color.a = currentFade;
+		renderer.material.color = color;
 		
 		if(currentFade <= 0.0f) {
 			Destroy(gameObject);

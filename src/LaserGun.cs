@@ -56,7 +56,7 @@ public class LaserGun : MonoBehaviour {
             }
             else
             {
-                ShotEffects(point + (point - gunPoint.position) * range);    
+                ShotEffects(gunPoint.position + ray.direction * range);    
             }
 
             return true;

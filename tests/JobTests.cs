@@ -83,6 +83,12 @@ public class JobTests : SceneTest
 		Input.down.Add("Jump");
 		Run(1);
 		Assert.Equal(y + controller.jumpSpeed * Time.deltaTime, body.transform.position.y, 4);
+		// Long on the ground, then off a ledge: the fall starts from rest, two gravity steps in.
+		Run(100);
+		cc.isGrounded = false;
+		y = body.transform.position.y;
+		Run(1);
+		Assert.Equal(y + 2 * Physics.gravity.y * Time.deltaTime * Time.deltaTime, body.transform.position.y, 4);
 	}
 
 	[Fact]
@@ -181,7 +187,7 @@ public class JobTests : SceneTest
 	}
 
 	[Fact]
-	public void J08_damager_hurts_each_contact_and_every_damageable_of_an_entered_object()
+	public void J08_damager_hurts_each_contact_once_and_every_damageable_of_an_entered_object()
 	{
 		Damager damager = new GameObject("Damager").AddComponent<Damager>();
 		damager.damageToDo = 2;
@@ -190,15 +196,15 @@ public class JobTests : SceneTest
 		target.AddComponent<Damageable>().hurtAudio = new AudioClip();
 		ContactPoint contact = new ContactPoint { otherCollider = target.collider };
 		damager.gameObject.SendMessage("OnCollisionEnter", new Collision { contacts = new[] { contact, contact } });
-		Assert.Equal(stats.initialHealth - 4, stats.health);
-		Assert.Equal(2, Assert.Single(target.GetComponentsInChildren<AudioSource>()).oneShots.Count);
+		Assert.Equal(stats.initialHealth - 2, stats.health);
+		Assert.Single(Assert.Single(target.GetComponentsInChildren<AudioSource>()).oneShots);
 
 		GameObject child = new GameObject("Child");
 		child.transform.parent = target.transform;
 		EntityStats childStats = child.AddComponent<EntityStats>();
 		child.AddComponent<Damageable>();
 		damager.gameObject.SendMessage("OnTriggerEnter", target.collider);
-		Assert.Equal(stats.initialHealth - 6, stats.health);
+		Assert.Equal(stats.initialHealth - 4, stats.health);
 		Assert.Equal(childStats.initialHealth - 2, childStats.health);
 	}
 
@@ -304,6 +310,13 @@ public class JobTests : SceneTest
 		Run(10);
 		Assert.Equal(VisibleTypes.Ground, controller.visibleTypes);
 		Assert.Equal(1, material.color.a);
+		// Falling at a negative height, Lower leaves the wall above the player faded out.
+		Input.axes.Clear();
+		player.transform.position = new Vector3(0, -5, 0);
+		player.GetComponent<Rigidbody>().velocity = new Vector3(0, -1, 0);
+		Run(30);
+		Assert.Equal(VisibleTypes.Lower, controller.visibleTypes);
+		Assert.Equal(0.2f, material.color.a);
 	}
 
 	[Fact]
@@ -433,7 +446,7 @@ public class JobTests : SceneTest
 		Assert.False(gun.ShootAt(point));
 		Time.timeSinceLevelLoad += 0.1f;
 		Assert.True(gun.ShootAt(point));
-		Assert.Equal(new Vector3(0, 505, 0), GameObject.Find("Laser").GetComponent<LineRenderer>().positions[1]);
+		Assert.Equal(new Vector3(0, gun.range, 0), GameObject.Find("Laser").GetComponent<LineRenderer>().positions[1]);
 		Assert.False(GameObject.Find("Hit"));
 		Time.timeSinceLevelLoad += gun.cooldown;
 		Assert.False(gun.ShootAt(point));
