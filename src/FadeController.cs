@@ -34,7 +34,6 @@ public class FadeController : MonoBehaviour {
 			//If the player is on the ground, then ground is true
 			if(character.onGround) {
 				if(characterRigidBody.velocity.sqrMagnitude > verticalSpeedThreshold * verticalSpeedThreshold) {
-					// Only a speed above the threshold counts here, so a stutter does not fade.
 					visibleTypes = VisibleTypes.Ground;	//Extra threshold checks to make sure the player is actually moving and not a stutter affecting the fade
 					lastFade = Time.timeSinceLevelLoad;
 				}
