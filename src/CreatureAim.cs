@@ -49,7 +49,7 @@ public class CreatureAim : MonoBehaviour {
 			//Play Shooting animation
 			anim.Play("Shoot1");
 			//Shoot
-			gameObject.GetComponentInChildren<LaserGun>().ShootAt((player.transform.position));
+			gameObject.GetComponentInChildren<LaserGun>().ShootAt(player.transform.position);
 		
 		}
 	}

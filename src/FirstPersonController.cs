@@ -28,8 +28,6 @@ public class FirstPersonController : MonoBehaviour
 		float rotLeftRight = Input.GetAxis ("Mouse X") * mouseSensitivity;
 		transform.Rotate (0, rotLeftRight, 0);
 
-		CharacterController cc = GetComponent<CharacterController> ();
-
 		// Movement up/down rotation
 		verticalRotation -= Input.GetAxis ("Mouse Y") * mouseSensitivity;
 		// Keeps the pitch within upDownRange degrees of level, so the view can never flip over.

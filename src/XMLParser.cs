@@ -71,7 +71,6 @@ public class XMLParser
 		if(root.getName().Equals("schema"))
 		{
 			int size = root.countChildren();
-			XMLElement xmlElement = null;
 
 			XMLElement  xmlScore = new XMLElement();
 			xmlScore.setTagName("score");
@@ -115,7 +114,7 @@ public class XMLParser
 
 			while(ietartor.MoveNext())
 			{
-				xmlElement = ((XMLElement) ietartor.Current);
+				xmlElement = (XMLElement) ietartor.Current;
 
 				if(xmlElement.getName().Equals("score"))
 				{
