@@ -29,7 +29,7 @@ public class FadeMusic : MonoBehaviour {
 	public float fadeOutAmount = 0.01f;
 	public float enemyFadeInAmount = 0.01f;
 	
-	float fadeThreshholdDistance = 1.0f;
+	float fadeThresholdDistance = 1.0f;
 	
 	public float minimumFade = 0.2f;
 	public float maximumFade = 0.8f;

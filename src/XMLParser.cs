@@ -110,22 +110,22 @@ public class XMLParser
 		if(root.getName().Equals("schema"))
 		{
 			XMLElement xmlElement = null;
-			IEnumerator ietartor = root.enumerateChildren();
+			IEnumerator iterator = root.enumerateChildren();
 
-			while(ietartor.MoveNext())
+			while(iterator.MoveNext())
 			{
-				xmlElement = (XMLElement) ietartor.Current;
+				xmlElement = (XMLElement) iterator.Current;
 
 				if(xmlElement.getName().Equals("score"))
 				{
-					Score temScore = new Score();
+					Score tempScore = new Score();
 					// Int32.Parse throws if id or score is absent or not a whole number, and that
 					// aborts the whole load.
-					temScore.id = Int32.Parse((string)xmlElement.getAttribute("id"));
-					temScore.name = (string)xmlElement.getAttribute("name");
-					temScore.feeling = (string)xmlElement.getAttribute("feeling");
-					temScore.score = Int32.Parse((string)xmlElement.getAttribute("score"));
-					scores.Add(temScore);//Add node into
+					tempScore.id = Int32.Parse((string)xmlElement.getAttribute("id"));
+					tempScore.name = (string)xmlElement.getAttribute("name");
+					tempScore.feeling = (string)xmlElement.getAttribute("feeling");
+					tempScore.score = Int32.Parse((string)xmlElement.getAttribute("score"));
+					scores.Add(tempScore);//Add node into
 				}
 			}
 		}
