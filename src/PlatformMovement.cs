@@ -25,7 +25,7 @@ public class PlatformMovement : MonoBehaviour {
 	Animation anim;
 
 	// Direction platform is going, 1 for the way it is orientated, -1 for the other way
-	int mod = 1;
+	int direction = 1;
 
 	// Use this for initialization
 	void Awake () {
@@ -70,7 +70,7 @@ public class PlatformMovement : MonoBehaviour {
 		}
 		else if(groundRay.collider == null) {
 			// If no ground is detected, turns the platform around
-			mod = mod * -1;
+			direction = direction * -1;
 			// The probe direction flips with the body so the ground check always looks ahead in
 			// the new heading.
 			groundCheckDir.x = groundCheckDir.x * -1;
@@ -81,7 +81,7 @@ public class PlatformMovement : MonoBehaviour {
 		}
 		else if(groundRay.distance <= minGroundDist) {
 			// if the ground is too close, it will turn the platform around so it cant climb walls
-			mod = mod * -1;
+			direction = direction * -1;
 			groundCheckDir.x = groundCheckDir.x * -1;
 			transform.Rotate(0,180,0);
 			rot = gameObject.transform.rotation;
@@ -99,7 +99,7 @@ public class PlatformMovement : MonoBehaviour {
 			Vector3 movement = new Vector3 (gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z);
 			
 			movement.x = gameObject.transform.position.x;
-			movement.x += movementSpeed*mod;
+			movement.x += movementSpeed*direction;
 			// Moves a fixed amount per physics step along world x, so the speed does not scale
 			// with Time.deltaTime.
 			gameObject.transform.position = movement;
