@@ -3,7 +3,7 @@ using UnityEngine;
 public class ScoreGUI : MonoBehaviour 
 {
 	private HUD hudScript;
-	private string name = string.Empty;
+	private string playerName = string.Empty;
 	private string feel = string.Empty;
 	
 	public GameObject hud;
@@ -22,7 +22,7 @@ public class ScoreGUI : MonoBehaviour
 		GUI.Label (new Rect (Screen.width/2.5f, Screen.height/2.5f+40, 120, 20), "How Do You Feel: ");
 		
 		GUI.contentColor = Color.white;
-		name = GUI.TextField (new Rect (Screen.width/2.5f+120, Screen.height/2.5f, 100, 20), name);
+		playerName = GUI.TextField (new Rect (Screen.width/2.5f+120, Screen.height/2.5f, 100, 20), playerName);
 		feel = GUI.TextField (new Rect (Screen.width/2.5f+120, Screen.height/2.5f+40, 100, 20), feel);
 		
 		GUI.contentColor = Color.black;
@@ -35,7 +35,7 @@ public class ScoreGUI : MonoBehaviour
 			// The score is read when the button is pressed, so anything that changes it before
 			// then counts.
 			int finalScore = hudScript.getScore();
-			xmlModule.SaveScore(feel, name, finalScore);
+			xmlModule.SaveScore(feel, playerName, finalScore);
 			Application.LoadLevel(0);
 		}
 	}
