@@ -68,8 +68,6 @@ public class FadeController : MonoBehaviour {
 	void Start() {
 		// Gets important information on the character
 		character = GetComponent<CharactersController>();
-		// Start runs after the first Update can, so character may still be null when Update first
-		// runs.
 		characterRigidBody = character.GetComponent<Rigidbody>();
 	}
 }
